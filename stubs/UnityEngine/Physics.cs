@@ -61,7 +61,7 @@ namespace UnityEngine
             return Math.Abs(x - p.x) <= half.x && Math.Abs(y - p.y) <= half.y;
         }
 
-        static IEnumerable<GameObject> Colliders()
+        static List<GameObject> Colliders()
         {
             return Player.objects.Where(g => g.activeInHierarchy && g.collider).ToList();
         }
@@ -88,7 +88,7 @@ namespace UnityEngine
                 if ((body.constraints & RigidbodyConstraints.FreezePositionZ) != 0) body.velocity.z = 0;
                 g.transform.position += body.velocity * dt;
             }
-            var all = Colliders().ToList();
+            var all = Colliders();
             var now = new HashSet<(GameObject, GameObject)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)

@@ -60,8 +60,8 @@ public static class Scenes
         Player.objects.Remove(dummyRock);
         Script(ball, script, "ball", ball, "ball2", Box("ball2", 20, -20, 8), "dummyRock", dummyRock,
             "myMaterial", new PhysicMaterial { name = "bouncy" }, "rubberBandSound", Clip("rubberBand"), "launch", Clip("launch"),
-            "slingtie1", Box("slingtie1", 40, 40, 1), "slingtie2", Box("slingtie2", 30, 40, 1),
-            "slingjoin", Box("slingjoin", 36, 0, 1), "slingjoin2", Box("slingjoin2", 34, 0, 1), "elasticTexture", Texture("elastic"));
+            "slingtie1", Box("slingtie1", 25, -20, 1), "slingtie2", Box("slingtie2", 15, -20, 1),
+            "slingjoin", Box("slingjoin", 22, -20, 1), "slingjoin2", Box("slingjoin2", 18, -20, 1), "elasticTexture", Texture("elastic"));
         Script(Box("pig", -215, 68, 12, typeof(Collider), typeof(Renderer)), "piggy", "hurtPigImage", Texture("hurtPig"));
         var whitePuff = Box("whitePuff", 0, 0, 10, typeof(Renderer));
         Player.objects.Remove(whitePuff);

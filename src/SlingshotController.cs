@@ -59,7 +59,7 @@ public class SlingshotController : MonoBehaviour {
 		
 		
 		else if(!(Input.GetMouseButtonUp(0) && focusObj!=null ||
-		        Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)){
+		        Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended && focusObj!=null)){
 
 
 			if(focusObj){
@@ -110,9 +110,9 @@ public class SlingshotController : MonoBehaviour {
 			
 	
 		float dist=Vector3.Distance(transform.position,slingtie1.transform.position);
-	    // Force scales with pull length times the offset from half the tie position, so a longer
+	    // Force scales with pull length times the offset from the middle of the ties, so a longer
 	    // pull gives a much stronger shot.
-	    Vector3 dir=slingtie1.transform.position/2-transform.position;
+	    Vector3 dir=(slingtie1.transform.position+slingtie2.transform.position)/2-transform.position;
 			
 		
 		rigidbody.AddForce(dir* dist *3);

@@ -67,7 +67,7 @@ public class shootBall : MonoBehaviour {
 		
 		
 		else if(!(Input.GetMouseButtonUp(0) && focusObj!=null ||
-		        Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended)){
+		        Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended && focusObj!=null)){
 
 
 			if(focusObj){
@@ -117,7 +117,7 @@ public class shootBall : MonoBehaviour {
 			
 	
 		float dist=Vector3.Distance(transform.position,slingtie1.transform.position);
-	    Vector3 dir=slingtie1.transform.position/2-transform.position;
+	    Vector3 dir=(slingtie1.transform.position+slingtie2.transform.position)/2-transform.position;
 			
 		
 		rigidbody.AddForce(dir* dist *3);

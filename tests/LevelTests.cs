@@ -50,18 +50,18 @@ public class LevelTests
     public void ShotIsHeldDraggedAndLaunched()
     {
         Start("shootBall");
-        Drag(45, -10, false);
+        Drag(45, -60, false);
         Assert.Contains("PlayOneShot rubberBand on ball", Player.log);
-        Assert.Equal("(45.0, -10.0, 0.0)", ball.transform.position.ToString());
+        Assert.Equal("(45.0, -60.0, 0.0)", ball.transform.position.ToString());
         Assert.Equal(4, ball.GetComponent<LineRenderer>().positions.Length);
-        Scenes.Pointer(new Vector3(45, -10, 0), false);
+        Scenes.Pointer(new Vector3(45, -60, 0), false);
         Player.Frame();
         var body = ball.rigidbody;
         Assert.Equal(2, body.mass);
         Assert.Equal(0.25f, body.angularDrag);
         Assert.Equal(RigidbodyConstraints.FreezePositionZ, body.constraints);
         Assert.Equal("bouncy", ball.collider.material.name);
-        Assert.Contains("AddForce (-3768.7, 4522.4, 0.0) on ball", Player.log);
+        Assert.Contains("AddForce (-3354.1, 5366.6, 0.0) on ball", Player.log);
         Assert.Equal(2, ball.GetComponent<LineRenderer>().positions.Length);
         Player.Frame();
         Assert.True(body.velocity.x < -30 && body.velocity.y > 40);
@@ -96,6 +96,17 @@ public class LevelTests
     [Fact]
     public void TouchDragsAndLaunches()
     {
+        foreach (var script in new[] { "shootBall", "SlingshotController" })
+        {
+            Start(script);
+            Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(0, -50, 0));
+            foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+            {
+                Input.touches = new[] { new Touch { phase = phase } };
+                Player.Frame();
+            }
+            Assert.False(ball.rigidbody);
+        }
         Start("shootBall");
         Input.mousePosition = Camera.main.WorldToScreenPoint(ball.transform.position);
         foreach (var phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
@@ -128,13 +139,13 @@ public class LevelTests
     public void ShotReachesPigAndTargetFollowedByTheCameraAndIsReloadedAfterTwentyFiveSeconds()
     {
         Start("shootBall");
-        Drag(45, -10);
-        Player.Run(7);
+        Drag(45, -60);
+        Player.Run(8);
         Assert.Equal("hurtPig", Scenes.Find("pig").renderer.material.mainTexture.name);
         Assert.Equal(100, score.points);
         Assert.Equal(1, counter.Counter);
         Assert.True(Camera.main.transform.position.x < -230);
-        Player.Run(17.9f);
+        Player.Run(16.9f);
         Assert.True(ball.rigidbody);
         Player.Run(0.2f);
         Assert.False(ball.rigidbody);
@@ -151,7 +162,7 @@ public class LevelTests
     public void SettledBallIsReloadedAndLockedCameraIsFreedAfterAHundredSeconds()
     {
         Start("shootBall");
-        Drag(45, -10);
+        Drag(45, -60);
         Player.Run(3);
         ball.transform.position = new Vector3(-100, 50, 0);
         ball.rigidbody.velocity = new Vector3(0.5f, 0, 0);
@@ -173,7 +184,8 @@ public class LevelTests
     public void SlingshotControllerReloadsFortySecondsAfterLaunch()
     {
         Start("SlingshotController");
-        Drag(45, -10);
+        Drag(45, -60);
+        Assert.Contains("AddForce (-3354.1, 5366.6, 0.0) on ball", Player.log);
         Player.Run(39.9f);
         Assert.True(ball.rigidbody);
         Assert.True(Camera.main.transform.position.z < 20);

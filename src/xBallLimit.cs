@@ -14,10 +14,8 @@ public class xBallLimit : MonoBehaviour
         // Clamps x to at most 40 each frame. Lower x values are not limited.
         if(transform.position.x > 40)
         {
-            int tmpVar1 = 40;
-            Vector3 v;
-            v = transform.position;
-            v.x = tmpVar1;
+            Vector3 v = transform.position;
+            v.x = 40;
             transform.position = v;
         }
     }

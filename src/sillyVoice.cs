@@ -11,7 +11,7 @@ public AudioClip sound;
     
     public void Start()
     {
-        StartCoroutine_Auto(pauseSillyVoice());
+        StartCoroutine(pauseSillyVoice());
     }
     
     

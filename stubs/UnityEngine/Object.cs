@@ -100,7 +100,6 @@ namespace UnityEngine
         internal bool started;
 
         public void StartCoroutine(IEnumerator routine) { Player.StartCoroutine(this, routine); }
-        public void StartCoroutine_Auto(IEnumerator routine) { StartCoroutine(routine); }
         public static void print(object message) { Player.Log("print " + message); }
 
         internal override Component Clone(GameObject owner)
